@@ -243,4 +243,27 @@ namespace GeneXus.Programs
 		private String aP0_html ;
 	}
 
+	public class aprc_retornar_graf03__default : IDataStoreHelper
+	{
+		public string getSql( int cursor )
+		{
+			return "SELECT vwMesOrd, vwTotal, vwEstId, TIPCONS, vwMesDescC, vwMesId FROM vwGraf03 WHERE TIPCONS = ?1 ORDER BY vwMesOrd" ;
+		}
+
+		public void getResults( int cursor ,
+		                        System.Data.IDataRecord rslt ,
+		                        Object[] buf )
+		{
+			((short[]) buf[0])[0] = (rslt.IsDBNull(0) ? (short)0 : rslt.GetInt16(0));
+			((bool[]) buf[1])[0] = rslt.IsDBNull(0);
+			((long[]) buf[2])[0] = (rslt.IsDBNull(1) ? 0 : rslt.GetInt64(1));
+			((bool[]) buf[3])[0] = rslt.IsDBNull(1);
+			((string[]) buf[4])[0] = rslt.GetString(2);
+			((string[]) buf[5])[0] = rslt.GetString(3);
+			((string[]) buf[6])[0] = (rslt.IsDBNull(4) ? "" : rslt.GetString(4));
+			((bool[]) buf[7])[0] = rslt.IsDBNull(4);
+			((long[]) buf[8])[0] = rslt.GetInt64(5);
+		}
+	}
+
 }
