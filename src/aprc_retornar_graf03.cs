@@ -19,8 +19,8 @@ namespace GeneXus.Programs
 		{
 			context = new GxContext(  );
 			DataStoreUtil.LoadDataStores( context);
-			dsAFPrivado = (IGxDataStore)(context.GetDataStore("AFPrivado"));
-			dsDefault = (IGxDataStore)(context.GetDataStore("Default"));
+			dsAFPrivado = context.GetDataStore("AFPrivado");
+			dsDefault = context.GetDataStore("Default");
 			IsMain = true;
 			context.SetDefaultTheme("TemaAdminLTE");
 		}
@@ -29,8 +29,8 @@ namespace GeneXus.Programs
 		{
 			this.context = context;
 			IsMain = false;
-			dsAFPrivado = (IGxDataStore)(context.GetDataStore("AFPrivado"));
-			dsDefault = (IGxDataStore)(context.GetDataStore("Default"));
+			dsAFPrivado = context.GetDataStore("AFPrivado");
+			dsDefault = context.GetDataStore("Default");
 		}
 
 		public void release( )
@@ -121,9 +121,9 @@ namespace GeneXus.Programs
 					// exceeds total unless vwTotal is negative.
 					if ( StringUtil.StrCmp(A140vwEstId, "7") == 0 )
 					{
-						AV22totalF = (long)(AV22totalF+A708vwTotal);
+						AV22totalF = AV22totalF+A708vwTotal;
 					}
-					AV11total = (long)(AV11total+A708vwTotal);
+					AV11total = AV11total+A708vwTotal;
 					BRK5L2 = true;
 					pr_default.readNext(0);
 				}
