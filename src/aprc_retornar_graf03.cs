@@ -186,7 +186,6 @@ namespace GeneXus.Programs
 			AV24TIPCONS = "";
 			AV23dataF = "";
 			AV18data = "";
-			scmdbuf = "";
 			P005L2_A143vwMesOrd = new short[1] ;
 			P005L2_n143vwMesOrd = new bool[] {false} ;
 			P005L2_A708vwTotal = new long[1] ;
@@ -215,7 +214,6 @@ namespace GeneXus.Programs
 		private long A139vwMesId ;
 		private long AV22totalF ;
 		private long AV11total ;
-		private string scmdbuf ;
 		private bool BRK5L2 ;
 		private bool n143vwMesOrd ;
 		private bool n708vwTotal ;
